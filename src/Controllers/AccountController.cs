@@ -1,0 +1,112 @@
+using NewViews.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+
+namespace NewViews.Controllers
+{
+    public class AccountController : Controller
+    {
+    
+        public IAccountRepository ar;
+        EShopDataEntities5 dbEntities = new EShopDataEntities5();
+        public AccountController(IAccountRepository ar)
+        {
+            this.ar = ar;
+        }
+        public AccountController()
+        {
+
+        }
+
+
+        public ActionResult Index()
+        {
+            return View();
+        }
+        public ActionResult Logout()
+        {
+           
+            ShoppingCart cart = new ShoppingCart();
+           
+
+            cart.EmptyCart();
+            Session.Remove("key");
+           
+            Session.Remove("CartId");
+            return RedirectToAction("index", "Home");
+        }
+        public ActionResult SignUp()
+        {
+           
+            return View();
+        }
+        public ActionResult AddUser(User u)
+        {
+            User user = new User();
+            user.First_Name = Request["First_Name"];
+            user.Last_Name = Request["Last_Name"];
+            user.Email = Request["Email"];
+            user.Password = Request["Password"];
+            user.Address = Request["Address"];
+            dbEntities.Users.Add(user);
+            dbEntities.SaveChanges();
+            return RedirectToAction("Index", "Home");
+        }
+        public JsonResult CheckUserName()
+        {
+            string UserName = Request["Email"];
+          
+            var data = dbEntities.Users;
+            List<User> user = new List<User>();
+            user = data.ToList();
+            foreach (User u in user)
+            {
+                if (u.Email.Equals(UserName))
+                {
+                    return Json(false, JsonRequestBehavior.AllowGet);
+                }
+            }
+
+            
+            return Json(true, JsonRequestBehavior.AllowGet);
+        }
+        public ActionResult VerifyLogin()
+        {
+            var data = dbEntities.Admins;
+            string email = Request["email"];
+            string password = Request["password"];
+            List<Admin> ad = dbEntities.Admins.ToList();
+            foreach (Admin a in ad)
+            {
+                if (a.Email.Equals(email) && a.Password.Equals(password))
+                {
+                    Session.Add("key", a.Email);
+                    return RedirectToAction("AdminHome", "Admin");
+                }
+            }
+            var data2 = dbEntities.Users.ToList();
+            var data1 = dbEntities.Users;
+            foreach(User u in data1)
+            {
+                if (u.Email.Equals(email) && u.Password.Equals(password))
+                {
+                    Session.Add("key", u.Email);
+                    return RedirectToAction("Index", "User");
+                }
+            }
+
+            return RedirectToAction("Login", "Account");
+            
+        }
+        public ActionResult Login()
+        {
+            
+
+            return View();
+        }
+
+    }
+}
