@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.Mvc;
 using System.IO;
 using NewViews.Models;
-using System.Data.Entity;
+using Microsoft.EntityFrameworkCore;
 
 namespace NewViews.Controllers
 {
@@ -117,7 +117,7 @@ namespace NewViews.Controllers
                 Product idd = new Product();
                 if (ModelState.IsValid)
                 {
-                    dbEntities.Entry(update_prod).State = System.Data.EntityState.Modified;
+                    dbEntities.Entry(update_prod).State = EntityState.Modified;
                     dbEntities.SaveChanges();
                     return RedirectToAction("AdminHome");
                 }

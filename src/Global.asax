@@ -1,0 +1,1 @@
+<%@ Application Inherits="NewViews.MvcApplication" Language="C#" %>

@@ -1,0 +1,55 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Npgsql;
+
+namespace NewViews.Tests
+{
+    // A browser-like client of the site that ./start serves, keeping its cookies, and the site's database.
+    public class Site
+    {
+        readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })
+        {
+            BaseAddress = new Uri("http://127.0.0.1:8080/"),
+            Timeout = TimeSpan.FromMinutes(5)
+        };
+
+        public HttpResponseMessage Get(string path)
+        {
+            return client.GetAsync(path).Result;
+        }
+
+        public string Page(string path)
+        {
+            return Get(path).Content.ReadAsStringAsync().Result;
+        }
+
+        public HttpResponseMessage Post(string path, params string[] fields)
+        {
+            var form = Enumerable.Range(0, fields.Length / 2)
+                .ToDictionary(i => fields[2 * i], i => fields[2 * i + 1]);
+            return client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+        }
+
+        public static object Sql(string sql, params object[] values)
+        {
+            using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=newviews;Username=newviews;Password=newviews"))
+            using (var command = new NpgsqlCommand(sql, connection))
+            {
+                connection.Open();
+                for (int i = 0; i < values.Length; i++)
+                {
+                    command.Parameters.AddWithValue("p" + i, values[i]);
+                }
+                return command.ExecuteScalar();
+            }
+        }
+
+        public static int AddProduct(string category, string company, int price)
+        {
+            return (int)Sql("INSERT INTO \"Products\" (\"Product_Name\", \"Product_Company\", \"Product_Price\", \"Product_Quantity\") VALUES (@p0, @p1, @p2, 1) RETURNING \"Product_Id\"",
+                category, company, price);
+        }
+    }
+}
