@@ -32,6 +32,25 @@ namespace NewViews.Tests
             return client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
         }
 
+        public string LogIn(string email, string password)
+        {
+            return Post("/Account/VerifyLogin", "email", email, "password", password).RequestMessage.RequestUri.AbsolutePath;
+        }
+
+        public string SignUp()
+        {
+            var email = Guid.NewGuid() + "@example.com";
+            Post("/Account/AddUser", "First_Name", "Sam", "Last_Name", "Shopper", "Email", email, "Password", "pw", "Address", "Street 1");
+            return email;
+        }
+
+        public string LogInAsNewAdmin()
+        {
+            var email = Guid.NewGuid() + "@example.com";
+            Sql("INSERT INTO \"Admins\" (\"Email\", \"Password\") VALUES (@p0, 'secret')", email);
+            return LogIn(email, "secret");
+        }
+
         public static object Sql(string sql, params object[] values)
         {
             using (var connection = new NpgsqlConnection("Host=127.0.0.1;Database=newviews;Username=newviews;Password=newviews"))

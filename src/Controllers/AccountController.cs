@@ -29,7 +29,7 @@ namespace NewViews.Controllers
         public ActionResult Logout()
         {
            
-            ShoppingCart cart = new ShoppingCart();
+            ShoppingCart cart = ShoppingCart.GetCart(this.HttpContext);
            
 
             cart.EmptyCart();

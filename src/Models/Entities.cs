@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace NewViews.Models
 {
@@ -48,6 +49,7 @@ namespace NewViews.Models
         public string Cart_Id { get; set; }
         public int Product_Id { get; set; }
         public int Count { get; set; }
+        [ForeignKey("Product_Id")]
         public virtual Product Product { get; set; }
     }
 }
