@@ -1,6 +1,5 @@
-// Stand-in for Ninject and Ninject.Web.Common, which NuGet does not serve here: the members that
-// App_Start/NinjectWebCommon.cs calls. The kernel becomes MVC's dependency resolver: a bound type comes
-// from its binding, a class from its constructor with the most parameters that the bindings supply.
+// Stand-in for Ninject and Ninject.Web.Common (not served by NuGet): the members NinjectWebCommon calls.
+// The kernel is MVC's resolver: a binding, else the constructor with the most parameters it can bind.
 using System;
 using System.Collections.Generic;
 using System.Linq;

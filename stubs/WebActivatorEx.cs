@@ -1,6 +1,5 @@
-// Stand-in for WebActivatorEx, which NuGet does not serve here: before the application starts, ASP.NET
-// runs ActivationManager.Run, which runs each PreApplicationStartMethod of this assembly and sets each
-// ApplicationShutdownMethod to run when the application's domain unloads.
+// Stand-in for WebActivatorEx (not served by NuGet): ASP.NET runs ActivationManager.Run before the start;
+// it runs each PreApplicationStartMethod, and each ApplicationShutdownMethod when the domain unloads.
 using System;
 using System.Reflection;
 

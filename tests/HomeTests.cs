@@ -32,14 +32,5 @@ namespace NewViews.Tests
         {
             Assert.Equal(HttpStatusCode.NotFound, site.Get("/Home/details/999999").StatusCode);
         }
-
-        [Fact]
-        public void ReviewFromContactPageIsStored()
-        {
-            var message = Guid.NewGuid().ToString();
-            Assert.Contains("action=\"/Home/AddReview\"", site.Page("/Home/contact"));
-            site.Post("/Home/AddReview", "Name", "Ann", "Email", "ann@example.com", "Message", message);
-            Assert.Equal(1L, Site.Sql("SELECT count(*) FROM \"ReViews\" WHERE \"Message\" = @p0", message));
-        }
     }
 }

@@ -22,14 +22,23 @@ namespace NewViews.Tests
 
         public string Page(string path)
         {
-            return Get(path).Content.ReadAsStringAsync().Result;
+            return Text(Get(path));
         }
 
         public HttpResponseMessage Post(string path, params string[] fields)
         {
-            var form = Enumerable.Range(0, fields.Length / 2)
-                .ToDictionary(i => fields[2 * i], i => fields[2 * i + 1]);
-            return client.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+            return Post(path, new FormUrlEncodedContent(Enumerable.Range(0, fields.Length / 2)
+                .ToDictionary(i => fields[2 * i], i => fields[2 * i + 1])));
+        }
+
+        public HttpResponseMessage Post(string path, HttpContent content)
+        {
+            return client.PostAsync(path, content).Result;
+        }
+
+        public static string Text(HttpResponseMessage response)
+        {
+            return response.Content.ReadAsStringAsync().Result;
         }
 
         public string LogIn(string email, string password)
@@ -40,14 +49,14 @@ namespace NewViews.Tests
         public string SignUp()
         {
             var email = Guid.NewGuid() + "@example.com";
-            Post("/Account/AddUser", "First_Name", "Sam", "Last_Name", "Shopper", "Email", email, "Password", "pw", "Address", "Street 1");
+            Post("/Account/AddUser", "First_Name", "Sam", "Email", email, "Password", "pw");
             return email;
         }
 
         public string LogInAsNewAdmin()
         {
             var email = Guid.NewGuid() + "@example.com";
-            Sql("INSERT INTO \"Admins\" (\"Email\", \"Password\") VALUES (@p0, 'secret')", email);
+            Sql("INSERT INTO \"Admins\" VALUES (@p0, 'secret')", email);
             return LogIn(email, "secret");
         }
 

@@ -8,17 +8,16 @@ namespace NewViews.Models
 {
     public class ShoppingCart
     {
-        public const string CartSessionKey = "CartId";
         EShopDataEntities5 storeDB = new EShopDataEntities5();
         string ShoppingCartId { get; set; }
 
         public static ShoppingCart GetCart(HttpContextBase context)
         {
-            if (context.Session[CartSessionKey] == null)
+            if (context.Session["CartId"] == null)
             {
-                context.Session[CartSessionKey] = Guid.NewGuid().ToString();
+                context.Session["CartId"] = Guid.NewGuid().ToString();
             }
-            return new ShoppingCart { ShoppingCartId = context.Session[CartSessionKey].ToString() };
+            return new ShoppingCart { ShoppingCartId = context.Session["CartId"].ToString() };
         }
 
         IQueryable<Cart> Lines
