@@ -17,7 +17,9 @@ namespace NewViews.Tests
         [Fact]
         public void ShopperLogsInToOwnPage()
         {
-            Assert.Equal("/User", site.LogIn(site.SignUp(), "pw"));
+            var email = site.SignUp();
+            Assert.NotEqual("pw", Site.Sql("SELECT \"Password\" FROM \"Users\" WHERE \"Email\" = @p0", email));
+            Assert.Equal("/User", site.LogIn(email, "pw"));
         }
 
         [Fact]

@@ -6,7 +6,6 @@ using Npgsql;
 
 namespace NewViews.Tests
 {
-    // A browser-like client of the site that ./start serves, keeping its cookies, and the site's database.
     public class Site
     {
         readonly HttpClient client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() })

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using System.Web.Mvc;
 
 namespace NewViews.Controllers
@@ -49,7 +50,7 @@ namespace NewViews.Controllers
             user.First_Name = Request["First_Name"];
             user.Last_Name = Request["Last_Name"];
             user.Email = Request["Email"];
-            user.Password = Request["Password"];
+            user.Password = Crypto.HashPassword(Request["Password"]);
             user.Address = Request["Address"];
             dbEntities.Users.Add(user);
             dbEntities.SaveChanges();
@@ -91,7 +92,7 @@ namespace NewViews.Controllers
             var data1 = dbEntities.Users;
             foreach(User u in data1)
             {
-                if (u.Email.Equals(email) && u.Password.Equals(password))
+                if (u.Email.Equals(email) && Crypto.VerifyHashedPassword(u.Password, password))
                 {
                     Session.Add("key", u.Email);
                     return RedirectToAction("Index", "User");
