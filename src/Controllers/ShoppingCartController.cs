@@ -46,7 +46,11 @@ namespace NewViews.Controllers
             {
                 // Retrieve the product from the database
                 var product = storeDB.Products
-                    .Single(album => album.Product_Id == id);
+                    .SingleOrDefault(album => album.Product_Id == id);
+                if (product == null)
+                {
+                    return HttpNotFound();
+                }
 
                 // Add it to the shopping cart
                 var cart = ShoppingCart.GetCart(this.HttpContext);
