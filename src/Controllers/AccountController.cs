@@ -60,9 +60,7 @@ namespace NewViews.Controllers
         {
             string UserName = Request["Email"];
           
-            var data = dbEntities.Users;
-            List<User> user = new List<User>();
-            user = data.ToList();
+            List<User> user = dbEntities.Users.ToList();
             foreach (User u in user)
             {
                 if (u.Email.Equals(UserName))
@@ -76,7 +74,6 @@ namespace NewViews.Controllers
         }
         public ActionResult VerifyLogin()
         {
-            var data = dbEntities.Admins;
             string email = Request["email"];
             string password = Request["password"];
             List<Admin> ad = dbEntities.Admins.ToList();
@@ -88,9 +85,7 @@ namespace NewViews.Controllers
                     return RedirectToAction("AdminHome", "Admin");
                 }
             }
-            var data2 = dbEntities.Users.ToList();
-            var data1 = dbEntities.Users;
-            foreach(User u in data1)
+            foreach (User u in dbEntities.Users)
             {
                 if (u.Email.Equals(email) && Crypto.VerifyHashedPassword(u.Password, password))
                 {

@@ -71,7 +71,6 @@ namespace NewViews.Controllers
             Object obj = Session["key"];
             if (IsAdmin(obj))
             {
-                var data = dbEntities.Products;
                 Product product = new Product();
                 product.Product_Name = Request["category"];
                 product.Product_Company = Request["p_company"];
@@ -114,7 +113,6 @@ namespace NewViews.Controllers
             Object obj = Session["key"];
             if (IsAdmin(obj))
             {
-                Product idd = new Product();
                 if (ModelState.IsValid)
                 {
                     dbEntities.Entry(update_prod).State = EntityState.Modified;
