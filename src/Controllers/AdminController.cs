@@ -52,7 +52,7 @@ namespace NewViews.Controllers
             if (IsAdmin(obj))
             {
                 var data = dbEntities.Products;
-                ViewBag.X = data.ToList();
+                ViewBag.product = data.ToList();
                 return View();
             }
             return RedirectToAction("Login", "Account");
@@ -148,7 +148,7 @@ namespace NewViews.Controllers
             if (IsAdmin(obj))
             {
                 var data = dbEntities.Products;
-                ViewBag.X = data.Find(id);
+                ViewBag.prod = data.Find(id);
                 Product product = data.Find(id);
                 if (product == null)
                 {
