@@ -46,7 +46,7 @@ namespace NewViews.Controllers
             {
                 // Retrieve the product from the database
                 var product = storeDB.Products
-                    .SingleOrDefault(album => album.Product_Id == id);
+                    .SingleOrDefault(p => p.Product_Id == id);
                 if (product == null)
                 {
                     return HttpNotFound();
